@@ -16,10 +16,12 @@ public class StranicaTests
         return JsonSerializer.Deserialize<List<Dictionary<string, string>>>(d);
     }
 
+    static async Task<int> MaxKnjiga() => int.Parse((await Pozovi("VratiMaxKnjigu", new { }))[0]["col_0"]);
+
     static async Task<int> SacuvajKnjigu(string naziv)
     {
         await Pozovi("Save", new { naziv, zanr = 2, izdavac = 3, godina = "1945", grupa = 1, broj = "7", opisD = "Opis knjige" });
-        return int.Parse((await Pozovi("VratiMaxKnjigu", new { }))[0]["col_0"]);
+        return await MaxKnjiga();
     }
 
     [Theory]
@@ -36,7 +38,7 @@ public class StranicaTests
     [Fact]
     public async Task SaveDodajeKnjiguSaNovimNajvecimId()
     {
-        int pre = int.Parse((await Pozovi("VratiMaxKnjigu", new { }))[0]["col_0"]);
+        int pre = await MaxKnjiga();
         Assert.Equal(pre + 1, await SacuvajKnjigu("Nova knjiga"));
     }
 
