@@ -8,4 +8,4 @@ fastcgi-mono-server4 /applications=/:"$PWD/src" /socket=tcp:127.0.0.1:9000 > /tm
 echo $! > /tmp/biblioteka.pids
 nginx -p "$PWD/" -c nginx.conf > /tmp/biblioteka-nginx.log 2>&1 &
 echo $! >> /tmp/biblioteka.pids
-until curl -so /dev/null http://127.0.0.1:8080/; do sleep 1; done
+until curl -sfo /dev/null http://127.0.0.1:8080/Pregled_modul.aspx; do sleep 1; done
