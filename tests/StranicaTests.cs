@@ -1,6 +1,5 @@
 using System.Net.Http.Json;
 using System.Text.Json;
-using System.Text.RegularExpressions;
 using Xunit;
 
 // Talks HTTP to the site that start.sh serves, as the page's script does.
