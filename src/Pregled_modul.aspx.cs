@@ -53,8 +53,9 @@ public partial class PregledModuls : System.Web.UI.Page
 
             DataTable dtKnjige;
             BibliotekaDataAccess.GetKnjigaById(Convert.ToInt32(mode), out dtKnjige); 
+            if (dtKnjige.Rows.Count == 0) { Response.StatusCode = 404; Response.End(); }
             ListItem itemZanr = cmbZanr.Items.FindByValue(dtKnjige.Rows[0][11].ToString());
-            itemZanr.Selected = true;
+            if (itemZanr != null) itemZanr.Selected = true;
             //Izdavac
             DataTable dt2;
             BibliotekaDataAccess.GetIzdavac(out dt2);
@@ -63,7 +64,7 @@ public partial class PregledModuls : System.Web.UI.Page
             cmbIzdavac.DataValueField = dt2.Columns[0].ColumnName;
             cmbIzdavac.DataBind();
             ListItem itemIzdavac = cmbIzdavac.Items.FindByValue(dtKnjige.Rows[0][12].ToString());
-            itemIzdavac.Selected = true;
+            if (itemIzdavac != null) itemIzdavac.Selected = true;
             //Grupa
             DataTable dt3;
             BibliotekaDataAccess.GetGrupa(out dt3);
@@ -72,7 +73,7 @@ public partial class PregledModuls : System.Web.UI.Page
             cmbGrupa.DataValueField = dt3.Columns[0].ColumnName;
             cmbGrupa.DataBind();
             ListItem itemGrupa = cmbGrupa.Items.FindByValue(dtKnjige.Rows[0][13].ToString());
-            itemGrupa.Selected = true;
+            if (itemGrupa != null) itemGrupa.Selected = true;
 
             //Prikaz
             naziv.Value = dtKnjige.Rows[0][1].ToString();
