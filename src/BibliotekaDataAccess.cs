@@ -70,10 +70,11 @@ public class BibliotekaDataAccess
         return Convert.ToInt32(dt.Rows[0][0]);
     }
 
-    public void insertKnjiga(string naziv, int zanr, int izdavac, string godina, int grupa, string broj, string opisD)
+    public int insertKnjiga(string naziv, int zanr, int izdavac, string godina, int grupa, string broj, string opisD)
     {
-        Izvrsi("INSERT INTO Knjiga (Naziv, ZanrID, IzdavacID, Godina, GrupaID, Broj, Opis) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6)",
-            naziv, zanr, izdavac, godina, grupa, broj, opisD);
+        using (SqliteConnection con = Konekcija())
+            return Convert.ToInt32(Komanda(con, "INSERT INTO Knjiga (Naziv, ZanrID, IzdavacID, Godina, GrupaID, Broj, Opis) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6); SELECT last_insert_rowid()",
+                new object[] { naziv, zanr, izdavac, godina, grupa, broj, opisD }).ExecuteScalar());
     }
 
     public void UpdateKnjige(int id, string naziv, string opisD, string godina, int zanr, int izdavac, int grupa, string broj)

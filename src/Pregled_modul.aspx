@@ -26,7 +26,7 @@
         var k = { naziv: $("naziv").value, opisD: $("opisD").value, godina: $("godina").value, broj: $("broj").value,
             zanr: +$("cmbZanr").value, izdavac: +$("cmbIzdavac").value, grupa: +$("cmbGrupa").value };
         if ($("Mode").value) poziv("Update", k);
-        else poziv("Save", k, function () { poziv("VratiMaxKnjigu", {}, function (r) { $("knjiga").value = r[0].col_0; pisci(); }); });
+        else poziv("Save", k, function (r) { $("knjiga").value = r[0].col_0; pisci(); });
     }
     function pisci() {
         poziv("Get", { id: $("knjiga").value }, function (r) {

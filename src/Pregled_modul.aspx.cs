@@ -130,7 +130,7 @@ public partial class PregledModuls : System.Web.UI.Page
         int Vrati = 0;
 
         BibliotekaDataAccess dataAccess = new BibliotekaDataAccess();
-        dataAccess.insertKnjiga(naziv,zanr,izdavac,godina,grupa,broj,opisD);
+        Vrati = dataAccess.insertKnjiga(naziv,zanr,izdavac,godina,grupa,broj,opisD);
 
         List<ColumnsTable> total;
         total = new List<ColumnsTable>();
