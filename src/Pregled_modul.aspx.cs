@@ -85,17 +85,17 @@ public partial class PregledModuls : System.Web.UI.Page
     [WebMethod]
     public static string Get(string id)
     {
-        int smer;
+        int knjiga;
         if (id == "")
         {
-            smer = 0;
+            knjiga = 0;
         }
         else
         {
-            smer = Convert.ToInt32(id);
+            knjiga = Convert.ToInt32(id);
         }
         DataTable dt;
-        BibliotekaDataAccess.GetPisciById(Convert.ToInt32(smer), out dt);
+        BibliotekaDataAccess.GetPisciById(knjiga, out dt);
 
         List<ColumnsTable> total;
         total = new List<ColumnsTable>();
