@@ -217,7 +217,6 @@ public partial class PregledModuls : System.Web.UI.Page
     public static string VratiMaxKnjigu()
     {
         int Vrati = 0;
-        BibliotekaDataAccess dataAccess = new BibliotekaDataAccess();
         Vrati=BibliotekaDataAccess.vratiKnjigaID(); //max id iz Knjige
 
         List<ColumnsTable> total;
